@@ -3,6 +3,7 @@ using Syncfusion.Maui.Core.Internals;
 using Syncfusion.Maui.Graphics.Internals;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Graphics;
+using PointerEventArgs = Syncfusion.Maui.Core.Internals.PointerEventArgs;
 
 namespace Syncfusion.Maui.AIAssistView.Helpers
 {

@@ -130,6 +130,28 @@ namespace Syncfusion.Maui.AIAssistView.Helpers
     }
 
     /// <summary>
+    /// Converts whether the action icons are enabled to their glyph colour using a SfAIAssistView style.
+    /// </summary>
+    internal class ActionIconColorConverter : IValueConverter
+    {
+        public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
+        {
+            // SfAIAssistView passed as parameter
+            var assistView = parameter as SfAIAssistView;
+            if (assistView == null || assistView.AssistStyle == null)
+                return Colors.Transparent;
+
+            // A disabled icon shows the normal colour at half strength.
+            return (bool?)value == false ? assistView.AssistStyle.NormalActionViewIconColor.MultiplyAlpha(0.5f) : assistView.AssistStyle.NormalActionViewIconColor;
+        }
+
+        public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
+        {
+            return Colors.Transparent;
+        }
+    }
+
+    /// <summary>
     /// Converts the like status of an item to a specific unicode character for font icons.
     /// </summary>
     internal class ActionIconConverter : IValueConverter

@@ -45,12 +45,43 @@ namespace Syncfusion.Maui.AIAssistView.Helpers
             }
         }
 
+        /// <summary>
+        /// Gets or sets the handler called with the new binding context whenever it changes.
+        /// </summary>
+        internal EventHandler<BindingContextChangingEventArgs>? BindingContextChanging { get; set; }
+
         internal void InValidForceLayout()
         {
             // Only invalidates measure; callers use it to force a re-measure after content inside
             // the grid changed size.
             this.InvalidateMeasure();
         }
+
+        /// <inheritdoc/>
+        protected override void OnBindingContextChanged()
+        {
+            this.BindingContextChanging?.Invoke(this, new BindingContextChangingEventArgs(this.BindingContext));
+            base.OnBindingContextChanged();
+        }
+    }
+
+    /// <summary>
+    /// Provides the binding context a view is given.
+    /// </summary>
+    public class BindingContextChangingEventArgs : EventArgs
+    {
+        /// <summary>
+        /// Initializes a new instance of the <see cref="BindingContextChangingEventArgs"/> class.
+        /// </summary>
+        public BindingContextChangingEventArgs(object? value)
+        {
+            this.Value = value;
+        }
+
+        /// <summary>
+        /// Gets the new binding context.
+        /// </summary>
+        public object? Value { get; }
     }
 
     /// <summary>
@@ -251,5 +282,91 @@ namespace Syncfusion.Maui.AIAssistView.Helpers
                 this.nativeView.SelectionHighlightColor = new Microsoft.UI.Xaml.Media.SolidColorBrush(HighLightTextColor.ToWindowsColor());
             }
         }
+    }
+
+    /// <summary>
+    /// Represents the list of the conversation, whose items are its chat messages.
+    /// </summary>
+    internal class AssistViewListView : Syncfusion.Maui.ListView.SfListView
+    {
+        /// <summary>
+        /// Initializes a new instance of the <see cref="AssistViewListView"/> class that shows its chat messages.
+        /// </summary>
+        public AssistViewListView()
+        {
+            this.ItemsSource = this.ChatMessages;
+        }
+
+        /// <summary>
+        /// Gets the messages shown.
+        /// </summary>
+        internal System.Collections.ObjectModel.ObservableCollection<IAssistItem> ChatMessages { get; } = [];
+    }
+
+    /// <summary>
+    /// Represents a view of suggestions, laid out in its chip layout in the orientation of the suggestion it is bound to.
+    /// </summary>
+    internal class AssistItemSuggestionView : ContentView
+    {
+        /// <summary>
+        /// Initializes a new instance of the <see cref="AssistItemSuggestionView"/> class.
+        /// </summary>
+        public AssistItemSuggestionView()
+        {
+            this.ChipLayout = new SfStackLayout();
+            this.ChipLayout.SetBinding(StackLayout.OrientationProperty, "Orientation", converter: new SuggestionViewOrientationConverter());
+            this.Content = this.ChipLayout;
+        }
+
+        /// <summary>
+        /// Gets the layout that holds the suggestions.
+        /// </summary>
+        internal StackLayout ChipLayout { get; }
+
+        /// <summary>
+        /// Gets or sets the horizontal alignment of the view.
+        /// </summary>
+        internal HorizontalAlignment HorizontalAlignment
+        {
+            get => field;
+            set
+            {
+                field = value;
+                this.HorizontalOptions = value switch
+                {
+                    HorizontalAlignment.Left => LayoutOptions.Start,
+                    HorizontalAlignment.Center => LayoutOptions.Center,
+                    HorizontalAlignment.Right => LayoutOptions.End,
+                    _ => LayoutOptions.Fill,
+                };
+            }
+        }
+    }
+
+    /// <summary>
+    /// Represents the input view under the conversation, holding the request button.
+    /// </summary>
+    internal class AssistViewInputView : ContentView
+    {
+        /// <summary>
+        /// Gets or sets a value indicating whether the send icon is enabled; while it is not, action icons ignore touches.
+        /// </summary>
+        internal bool EnableSendIcon { get; set; } = true;
+    }
+
+    /// <summary>
+    /// Holds the header and footer views of the assist view.
+    /// </summary>
+    internal class AssistViewBehavior
+    {
+        /// <summary>
+        /// Gets the view above the conversation.
+        /// </summary>
+        internal ContentView HeaderView { get; } = new ContentView();
+
+        /// <summary>
+        /// Gets the view below the conversation.
+        /// </summary>
+        internal ContentView FooterView { get; } = new ContentView();
     }
 }
