@@ -9,6 +9,7 @@ using Syncfusion.Maui.Chat.RTL.Internals;
 using Microsoft.Maui.Controls;
 using Syncfusion.Maui.Core;
 using Syncfusion.Maui.ListView.Helpers;
+using Syncfusion.Maui.AIAssistView.Internals;
 
 namespace Syncfusion.Maui.AIAssistView;
 
@@ -361,15 +362,18 @@ public partial class AssistViewChat
 			var container = new SfGrid() { BindingContextChanging = OnListItemBindingContextChanging };
 			var avatarView = CreateUserMessageAvatarView();
 			var headerView = CreateHeaderTemplate();
+			var bodyView = new ResponseTapArea(this) { Content = new AssistResponseTemplate(this) };
 
 			container.RowDefinitions = new RowDefinitionCollection()
 			{
 				new RowDefinition() { Height = GridLength.Auto },
-				new RowDefinition() { Height = GridLength.Star }
+				new RowDefinition() { Height = GridLength.Star },
+				new RowDefinition() { Height = GridLength.Auto }
 			};
 
 			container.Add(avatarView, 0, 0);
 			container.Add(headerView, 0, 1);
+			container.Add(bodyView, 0, 2);
 			return container;
 
 		});

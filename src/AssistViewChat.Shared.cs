@@ -82,9 +82,10 @@ public partial class AssistViewChat
 				ListView.SelectionController.SelectedItems.Add(ListView.DataSource?.DisplayItems[^1]);
 				break;
 			case System.Collections.Specialized.NotifyCollectionChangedAction.Remove:
-				// Removal converts the item again to a fresh message object, so it matches only if
-				// the list's equality treats it as the same entry.
-				this.ListView.ItemsSource.Remove(ConvertToData(notifyCollectionChangedEventArgs.OldItems[0] as IAssistItem));
+				// A fresh conversion would equal no shown entry, so the entry shown for the item is
+				// looked up: the item itself, or the message with its sender, time and text.
+				var oldItem = notifyCollectionChangedEventArgs.OldItems[0] as IAssistItem;
+				this.ListView.ItemsSource.Remove(this.ListView.ChatMessages.FirstOrDefault(message => message == oldItem || (message is ChatMessage && message.Profile == oldItem?.Profile && message.DateTime == oldItem?.DateTime && message.Text == oldItem?.Text)));
 				break;
 		}
 	}
@@ -393,7 +394,7 @@ public partial class AssistViewChat
 	{
 		// If the item being added is a greeting message, ensure only one exists
 		// in the Messages collection at a time. Prevent adding if a greeting already exists.
-		if ((this.ListView.ChatMessages[0] is AssistViewCustomItem customItem) && !(customItem is IncomingMessage) && (customItem.Suggestion is not null))
+		if ((this.ListView.ChatMessages.FirstOrDefault() is AssistViewCustomItem customItem) && !(customItem is IncomingMessage) && (customItem.Suggestion is not null))
 			this.ListView.ChatMessages.RemoveAt(0);
 
 		IList<object> items = new List<object>();
