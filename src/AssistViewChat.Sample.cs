@@ -98,6 +98,7 @@ public partial class AssistViewChat
 			Text = text,
 			HorizontalOptions = LayoutOptions.Center,
 			FontSize = this.FooterFontSize,
+			FontFamily = this.FooterFontFamily,
 			TextColor = this.FooterLabelColor,
 		};
 
@@ -118,9 +119,8 @@ public partial class AssistViewChat
 		var showFooterView = this.ShowFooterView;
 		this.Behavior.HeaderView.IsVisible = showHeaderView;
 		this.Behavior.FooterView.IsVisible = showFooterView;
-		// The footer content starts fully transparent after every toggle, so making the footer
-		// visible does not reveal its content until opacity is raised elsewhere.
-		this.Behavior.FooterView.Content.Opacity = 0;
+		// The footer content is fully opaque after every toggle, so a shown footer shows its content.
+		this.Behavior.FooterView.Content.Opacity = 1;
 
 		// Padding depends on which of header and footer are shown, so it must be recomputed after
 		// the visibility change.
