@@ -286,7 +286,7 @@ public partial class AssistViewChat
 			TextColor = this.AssistStyle.NormalActionViewIconColor,
 			FontFamily = fontFamily,
 		};
-		copyText.SetBinding(SfLabel.TextColorProperty, "IsEnabled", converter: new ActionIconColorConverter(), converterParameter: this.AssistView);
+		copyText.SetBinding(SfLabel.TextColorProperty, "IsEnabled", converter: new ActionIconColorConverter(), converterParameter: this.AssistView, source: this.InputView);
 
 		var reGenerateBtn = new ActionIconView()
 		{
@@ -306,7 +306,7 @@ public partial class AssistViewChat
 			TextColor = this.AssistStyle.NormalActionViewIconColor,
 			FontFamily = fontFamily,
 		};
-		reGenerateText.SetBinding(SfLabel.TextColorProperty, "IsEnabled", converter: new ActionIconColorConverter(), converterParameter: this.AssistView);
+		reGenerateText.SetBinding(SfLabel.TextColorProperty, "IsEnabled", converter: new ActionIconColorConverter(), converterParameter: this.AssistView, source: this.InputView);
 
 
 		// Column order sets left-to-right order: like, dislike, copy, regenerate.
@@ -314,6 +314,11 @@ public partial class AssistViewChat
 		actionViewGrid.Add(dislikeBtn, 1, 0);
 		actionViewGrid.Add(copyBtn, 2, 0);
 		actionViewGrid.Add(reGenerateBtn, 3, 0);
+
+		likeBtn.SetProperties(this);
+		dislikeBtn.SetProperties(this);
+		copyBtn.SetProperties(this);
+		reGenerateBtn.SetProperties(this);
 
 		likeBtn.Add(likeText);
 		dislikeBtn.Add(dislikeIcon);
@@ -363,17 +368,21 @@ public partial class AssistViewChat
 			var avatarView = CreateUserMessageAvatarView();
 			var headerView = CreateHeaderTemplate();
 			var bodyView = new ResponseTapArea(this) { Content = new AssistResponseTemplate(this) };
+			var footerView = CreateFooterTemplate();
+			footerView.SetBinding(SfGrid.IsVisibleProperty, "ShowAssistItemFooter");
 
 			container.RowDefinitions = new RowDefinitionCollection()
 			{
 				new RowDefinition() { Height = GridLength.Auto },
 				new RowDefinition() { Height = GridLength.Star },
+				new RowDefinition() { Height = GridLength.Auto },
 				new RowDefinition() { Height = GridLength.Auto }
 			};
 
 			container.Add(avatarView, 0, 0);
 			container.Add(headerView, 0, 1);
 			container.Add(bodyView, 0, 2);
+			container.Add(footerView, 0, 3);
 			return container;
 
 		});

@@ -96,12 +96,12 @@ namespace Syncfusion.Maui.AIAssistView.Helpers
                 return;
             }
 
-            // Only Cancelled clears isPressed; a Released event sets hover but leaves isPressed
-            // true, so the pressed fill persists after release until a cancel arrives.
+            // Released and Cancelled clear isPressed, so the pressed fill ends with the touch.
             if (e.Action == PointerActions.Released)
             {
                 // When the pointer is released over the view, set hover state.
                 isHover = true;
+                isPressed = false;
             }
             else if (e.Action == PointerActions.Exited)
             {
@@ -156,8 +156,8 @@ namespace Syncfusion.Maui.AIAssistView.Helpers
         protected override void OnDraw(ICanvas canvas, RectF dirtyRect)
         {
             // Hover is drawn first and pressed second over the same rectangle, so when pressed the
-            // pressed colour wins; when not pressed the second fill repaints the normal colour and
-            // hides the hover colour.
+            // pressed colour wins; when not pressed the second pass draws nothing and the hover
+            // colour stays.
             DrawHoverHighlight(canvas, dirtyRect);
 
             DrawPressedHighlight(canvas, dirtyRect);
@@ -209,12 +209,8 @@ namespace Syncfusion.Maui.AIAssistView.Helpers
             if (this.isPressed)
             {
                 canvas.FillColor = assistStyle.PressedActionViewBackground;
+                canvas.FillRoundedRectangle(rectF, 4);
             }
-            else
-            {
-                canvas.FillColor = assistStyle.NormalActionViewBackground;
-            }
-            canvas.FillRoundedRectangle(rectF, 4);
         }
 
         #endregion
