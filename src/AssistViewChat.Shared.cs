@@ -119,6 +119,7 @@ public partial class AssistViewChat
 							IsLiked = item.IsLiked,
 							ShowAssistItemFooter = item.ShowAssistItemFooter,
 							AssistItemContent = RetrieveContent(item),
+							Suggestion = item.Suggestion,
 							Data = item.Data
 						};
 					}
@@ -134,6 +135,7 @@ public partial class AssistViewChat
 							IsLiked = item.IsLiked,
 							ShowAssistItemFooter = item.ShowAssistItemFooter,
 							AssistItemContent = RetrieveContent(item),
+							Suggestion = item.Suggestion,
 							ErrorMessage = item.ErrorMessage,
 							Data = item.Data
 						};
@@ -168,9 +170,9 @@ public partial class AssistViewChat
 	/// <returns>Returns a View.</returns>
 	private View? RetrieveContent(IAssistItem item)
 	{
-		Type type = typeof(IAssistItem);
-		// Content is looked up by reflection on the interface type, so implementers without a
-		// Content property always take the null case.
+		Type type = item.GetType();
+		// Content is looked up by reflection on the item's own type, so implementers without a
+		// Content property take the null case.
 		switch (type.GetProperty("Content")?.GetValue(item, null))
 		{
 			case AssistItemSuggestion:
@@ -436,6 +438,6 @@ public partial class AssistViewChat
 		// the same request is dropped.
 		return !(arg is object requestItem && items.First() is AssistItem { Text: "" } && items.First() is AssistItem assistItem
 												  && assistItem.Content is View view && view.BindingContext is AssistItemSuggestion && this.ListView.ChatMessages.Count > 0
-												   && this.ListView.ChatMessages[^1] is { RequestItem: not null } chatMessage && requestItem == chatMessage.RequestItem);
+												   && this.ListView.ChatMessages[^1] is { RequestItem: not null } chatMessage && assistItem.RequestItem == chatMessage.RequestItem);
 	}
 }

@@ -7,7 +7,7 @@ using PointerEventArgs = Syncfusion.Maui.Core.Internals.PointerEventArgs;
 public class ResponseActionTests
 {
     [Fact]
-    public void TappedIconsLikeDislikeCopyAndRegenerate()
+    public async Task TappedIconsLikeDislikeCopyAndRegenerate()
     {
         var clipboard = StandIns.InMemoryClipboard.Install();
         var view = NewView();
@@ -28,7 +28,7 @@ public class ResponseActionTests
         Assert.Equal(("\uE7A7", style.SelectedDislikeIconColor), Glyph(1));
         Assert.Equal(("\uE7A3", style.NormalActionViewIconColor), Glyph(0));
         icons[2].OnTap(new TapEventArgs());
-        Assert.Equal("4", clipboard.GetTextAsync().Result);
+        Assert.Equal("4", await clipboard.GetTextAsync());
         icons[3].OnTap(new TapEventArgs());
         Assert.Equal(DataRequestState.None, view.DataRequestState);
         Assert.NotSame(message, Items(view)[1]);
