@@ -370,6 +370,7 @@ public partial class AssistViewChat
 			var bodyView = new ResponseTapArea(this) { Content = new AssistResponseTemplate(this) };
 			var footerView = CreateFooterTemplate();
 			footerView.SetBinding(SfGrid.IsVisibleProperty, "ShowAssistItemFooter");
+			container.PropertyChanged += TimeStamp_PropertyChanged;
 
 			container.RowDefinitions = new RowDefinitionCollection()
 			{

@@ -337,7 +337,7 @@ public partial class AssistViewChat
 	/// <param name="e">Event data containing the property name that changed.</param>
 	private void TimeStamp_PropertyChanged(object? sender, PropertyChangedEventArgs e)
 	{
-		int i2 = 0;
+		int i2 = 1;
 		// Skipping during lazy loading avoids recomputing footers while older messages are being
 		// inserted.
 		if (e.PropertyName == "IsVisible" && !this.ListView.IsLazyLoading)
@@ -346,9 +346,8 @@ public partial class AssistViewChat
 			{
 				if (s is OutgoingMessage outgoingMessage && outgoingMessage.TextContent != null)
 				{
-					// i2 counts from the second message but is compared with Count - 1, so the
-					// match falls one position past the last outgoing entry that could be reached
-					// by index.
+					// i2 is the index of the message, counted from the second, so Count - 1 is the
+					// last message.
 					if (i2 == ListView.ChatMessages.Count - 1)
 						outgoingMessage.IsVisibleFooter = true;
 					else
