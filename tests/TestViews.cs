@@ -27,10 +27,10 @@ static class TestViews
     public static List<string> Texts(IVisualTreeElement element) => Find<Label>(element).Where(label => label.IsVisible && !string.IsNullOrEmpty(label.Text)).Select(label => label.Text).ToList();
 
     /// <summary>Adds a request from Ann and Bot's response to it, and returns them.</summary>
-    public static (AssistItem Request, AssistItem Response) AddExchange(SfAIAssistView view, string question = "What is 2+2?", string answer = "4")
+    public static (AssistItem Request, AssistItem Response) AddExchange(SfAIAssistView view)
     {
-        var request = new AssistItem { Profile = new Profile { UserName = "Ann" }, IsRequested = true, Text = question };
-        var response = new AssistItem { Profile = new Profile { UserName = "Bot" }, IsIncoming = true, RequestItem = request, ShowAssistItemFooter = true, Text = answer };
+        var request = new AssistItem { Profile = new Profile { UserName = "Ann" }, IsRequested = true, Text = "What is 2+2?" };
+        var response = new AssistItem { Profile = new Profile { UserName = "Bot" }, IsIncoming = true, RequestItem = request, ShowAssistItemFooter = true, Text = "4" };
         view.AssistItems.Add(request);
         view.AssistItems.Add(response);
         return (request, response);
