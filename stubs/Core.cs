@@ -8,6 +8,7 @@ namespace Syncfusion.Maui.Core
     /// <summary>A grid-based view that can draw a layer of its own under its content.</summary>
     public class SfContentView : Grid, IDrawable
     {
+        /// <summary>The layer that draws the view, made when the drawing order asks for one.</summary>
         private GraphicsView? drawingView;
 
         /// <summary>Gets or sets where the view's own drawing goes; below the content adds the drawing layer.</summary>

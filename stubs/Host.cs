@@ -39,6 +39,7 @@ namespace StandIns
     /// <summary>A clipboard that keeps its text in memory.</summary>
     public class InMemoryClipboard : IClipboard
     {
+        /// <summary>The text on the clipboard.</summary>
         private string? text;
 
         /// <inheritdoc/>

@@ -8,6 +8,7 @@ namespace Syncfusion.Maui.ListView
     /// <summary>A scrolling list that shows each item of its items source through its item template.</summary>
     public class SfListView : ContentView
     {
+        /// <summary>The layout that holds the item views.</summary>
         private readonly VerticalStackLayout itemsLayout = new();
 
         /// <summary>Initializes a new, empty list.</summary>

@@ -3,6 +3,7 @@ using Syncfusion.Maui.AIAssistView.Helpers;
 using Syncfusion.Maui.ListView;
 using static TestViews;
 
+/// <summary>The conversation list: items shown as messages, selection, removal.</summary>
 public class ConversationListTests
 {
     [Fact]

@@ -1,6 +1,7 @@
 using Syncfusion.Maui.AIAssistView.Helpers;
 using static TestViews;
 
+/// <summary>The header and footer of the assist view.</summary>
 public class HeaderFooterTests
 {
     [Fact]

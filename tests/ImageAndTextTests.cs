@@ -1,6 +1,7 @@
 using Syncfusion.Maui.AIAssistView.Helpers;
 using static TestViews;
 
+/// <summary>Image items and selectable message text.</summary>
 public class ImageAndTextTests
 {
     [Fact]

@@ -1,6 +1,7 @@
 using System.ComponentModel;
 using static TestViews;
 
+/// <summary>The request states and the list reset.</summary>
 public class RequestStateTests
 {
     [Fact]

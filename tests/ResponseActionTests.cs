@@ -4,6 +4,7 @@ using Syncfusion.Maui.Core.Internals;
 using static TestViews;
 using PointerEventArgs = Syncfusion.Maui.Core.Internals.PointerEventArgs;
 
+/// <summary>The response actions and their highlight.</summary>
 public class ResponseActionTests
 {
     [Fact]

@@ -3,6 +3,7 @@ using Syncfusion.Maui.Core;
 using Syncfusion.Maui.AIAssistView.Helpers;
 using static TestViews;
 
+/// <summary>Suggestions, the greeting, and a response's own content.</summary>
 public class SuggestionTests
 {
     [Fact]

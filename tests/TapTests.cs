@@ -2,6 +2,7 @@ using Syncfusion.Maui.AIAssistView.Helpers;
 using Syncfusion.Maui.Core.Internals;
 using static TestViews;
 
+/// <summary>Taps on a message.</summary>
 public class TapTests
 {
     [Fact]

@@ -1,5 +1,6 @@
 using static TestViews;
 
+/// <summary>The timestamp footer of the last outgoing message.</summary>
 public class TimeStampTests
 {
     [Fact]
