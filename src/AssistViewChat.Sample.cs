@@ -283,7 +283,7 @@ public partial class AssistViewChat
 			VerticalOptions = LayoutOptions.Center,
 			HorizontalOptions = LayoutOptions.Center,
 			FontSize = 24,
-			TextColor = this.AssistStyle.NormalActionViewIconColor,
+			TextColor = this.AssistStyle?.NormalActionViewIconColor,
 			FontFamily = fontFamily,
 		};
 		copyText.SetBinding(SfLabel.TextColorProperty, "IsEnabled", converter: new ActionIconColorConverter(), converterParameter: this.AssistView, source: this.InputView);
@@ -303,7 +303,7 @@ public partial class AssistViewChat
 			VerticalOptions = LayoutOptions.Center,
 			HorizontalOptions = LayoutOptions.Center,
 			FontSize = 24,
-			TextColor = this.AssistStyle.NormalActionViewIconColor,
+			TextColor = this.AssistStyle?.NormalActionViewIconColor,
 			FontFamily = fontFamily,
 		};
 		reGenerateText.SetBinding(SfLabel.TextColorProperty, "IsEnabled", converter: new ActionIconColorConverter(), converterParameter: this.AssistView, source: this.InputView);

@@ -185,11 +185,11 @@ public partial class AssistViewChat
 					}
 					var suggestionChips = new SfChipGroup()
 					{
-						ChipBackground = this.AssistStyle.SuggestionBackground,
-						ChipCornerRadius = this.AssistStyle.SuggestionCornerRadius,
-						ChipTextColor = this.AssistStyle.SuggestionTextColor,
-						ChipStrokeColor = this.AssistStyle.SuggestionStrokeColor,
-						ChipStrokeThickness = this.AssistStyle.SuggestionStrokeThickness,
+						ChipBackground = this.AssistStyle?.SuggestionBackground,
+						ChipCornerRadius = this.AssistStyle?.SuggestionCornerRadius ?? default,
+						ChipTextColor = this.AssistStyle?.SuggestionTextColor,
+						ChipStrokeColor = this.AssistStyle?.SuggestionStrokeColor,
+						ChipStrokeThickness = this.AssistStyle?.SuggestionStrokeThickness ?? default,
 						BindingContext = this.suggestionChipGroup.ChipLayout.BindingContext,
 					};
 
@@ -419,11 +419,11 @@ public partial class AssistViewChat
 				}
 				var suggestionChips = new SfChipGroup()
 				{
-					ChipBackground = this.AssistStyle.SuggestionBackground,
-					ChipCornerRadius = this.AssistStyle.SuggestionCornerRadius,
-					ChipTextColor = this.AssistStyle.SuggestionTextColor,
-					ChipStrokeColor = this.AssistStyle.SuggestionStrokeColor,
-					ChipStrokeThickness = this.AssistStyle.SuggestionStrokeThickness,
+					ChipBackground = this.AssistStyle?.SuggestionBackground,
+					ChipCornerRadius = this.AssistStyle?.SuggestionCornerRadius ?? default,
+					ChipTextColor = this.AssistStyle?.SuggestionTextColor,
+					ChipStrokeColor = this.AssistStyle?.SuggestionStrokeColor,
+					ChipStrokeThickness = this.AssistStyle?.SuggestionStrokeThickness ?? default,
 					BindingContext = this.suggestionChipGroup.ChipLayout.BindingContext,
 				};
 

@@ -55,6 +55,17 @@ public class SuggestionTests
         Assert.Contains(label, Find<SfLabel>(ItemViews(view)[0]));
     }
 
+    [Fact]
+    public void ChipsAndActionsAreBuiltWithoutAStyle()
+    {
+        var view = NewView();
+        view.AssistStyle = null!;
+        var (request, _) = AddExchange(view);
+        view.AssistItems.Add(Respond(request, SuggestionsOrientation.Horizontal, "5", "Why?"));
+        Assert.Equal(4, Find<ActionIconView>(ItemViews(view)[1]).Count);
+        Assert.Equal("Why?", ((Label)Find<SfChipGroup>(ItemViews(view)[2]).Single().ChipLayout.Cast<Border>().Single().Content!).Text);
+    }
+
     static AssistItem Respond(AssistItem request, SuggestionsOrientation orientation, string text, params string[] suggestions) => new()
     {
         Profile = new Profile { UserName = "Bot" },

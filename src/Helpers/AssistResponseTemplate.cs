@@ -41,11 +41,11 @@ namespace Syncfusion.Maui.AIAssistView.Internals
             this.suggestionChipGroup = new SfChipGroup()
             {
                 ChipLayout = new SfFlexLayout(),
-                ChipBackground = chat.AssistStyle.SuggestionBackground,
-                ChipCornerRadius = chat.AssistStyle.SuggestionCornerRadius,
-                ChipTextColor = chat.AssistStyle.SuggestionTextColor,
-                ChipStrokeColor = chat.AssistStyle.SuggestionStrokeColor,
-                ChipStrokeThickness = chat.AssistStyle.SuggestionStrokeThickness,
+                ChipBackground = chat.AssistStyle?.SuggestionBackground,
+                ChipCornerRadius = chat.AssistStyle?.SuggestionCornerRadius ?? default,
+                ChipTextColor = chat.AssistStyle?.SuggestionTextColor,
+                ChipStrokeColor = chat.AssistStyle?.SuggestionStrokeColor,
+                ChipStrokeThickness = chat.AssistStyle?.SuggestionStrokeThickness ?? default,
             };
             this.suggestionChipGroup.SetBinding(IsVisibleProperty, "Suggestion", converter: new SuggestionViewVisibilityConverter(), converterParameter: this);
 
