@@ -39,7 +39,7 @@ public partial class AssistViewChat
 			secondaryTextColor = this.AssistStyle.HeaderSubTitleColor;
 		}
 
-		var contentSAView = new SfGrid()
+		var headerContent = new SfGrid()
 		{
 			Margin = new Thickness(20, 0, 0, 0),
 			RowDefinitions =
@@ -64,13 +64,13 @@ public partial class AssistViewChat
 			VerticalOptions = LayoutOptions.Center,
 		};
 
-		contentSAView.Children.Add(this.HeaderTitle);
-		contentSAView.Children.Add(subTitle);
+		headerContent.Children.Add(this.HeaderTitle);
+		headerContent.Children.Add(subTitle);
 		// Title goes in the auto-sized first row and the subtitle fills the star row below it.
-		contentSAView.SetRow(this.HeaderTitle, 0);
-		contentSAView.SetRow(subTitle, 1);
+		headerContent.SetRow(this.HeaderTitle, 0);
+		headerContent.SetRow(subTitle, 1);
 
-		return contentSAView;
+		return headerContent;
 	}
 
 	/// <summary>

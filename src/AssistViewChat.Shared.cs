@@ -337,23 +337,22 @@ public partial class AssistViewChat
 	/// <param name="e">Event data containing the property name that changed.</param>
 	private void TimeStamp_PropertyChanged(object? sender, PropertyChangedEventArgs e)
 	{
-		int i2 = 1;
+		int index = 1;
 		// Skipping during lazy loading avoids recomputing footers while older messages are being
 		// inserted.
 		if (e.PropertyName == "IsVisible" && !this.ListView.IsLazyLoading)
 		{
-			foreach (var s in this.ListView.ChatMessages.Skip(1))
+			foreach (var message in this.ListView.ChatMessages.Skip(1))
 			{
-				if (s is OutgoingMessage outgoingMessage && outgoingMessage.TextContent != null)
+				if (message is OutgoingMessage outgoingMessage && outgoingMessage.TextContent != null)
 				{
-					// i2 is the index of the message, counted from the second, so Count - 1 is the
-					// last message.
-					if (i2 == ListView.ChatMessages.Count - 1)
+					// The index counts from the second message, so Count - 1 is the last message.
+					if (index == ListView.ChatMessages.Count - 1)
 						outgoingMessage.IsVisibleFooter = true;
 					else
 						outgoingMessage.IsVisibleFooter = false;
 				}
-				i2++;
+				index++;
 			}
 		}
 	}
