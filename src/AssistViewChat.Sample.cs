@@ -81,7 +81,6 @@ public partial class AssistViewChat
 	/// </returns>
 	private SfLabel CreateFooterContent()
 	{
-		var text = "Copilot may display inaccurate info, including about people, so double-check its responses.";
 		var secondaryTextColor = Colors.Transparent;
 
 		if (this.AssistStyle is not null)
@@ -95,7 +94,7 @@ public partial class AssistViewChat
 
 		var footerLabel = new SfLabel
 		{
-			Text = text,
+			Text = "Copilot may display inaccurate info, including about people, so double-check its responses.",
 			HorizontalOptions = LayoutOptions.Center,
 			FontSize = this.FooterFontSize,
 			FontFamily = this.FooterFontFamily,
@@ -115,10 +114,8 @@ public partial class AssistViewChat
 	/// </remarks>
 	private void ToggleHeaderFooterView()
 	{
-		var showHeaderView = this.ShowHeaderView;
-		var showFooterView = this.ShowFooterView;
-		this.Behavior.HeaderView.IsVisible = showHeaderView;
-		this.Behavior.FooterView.IsVisible = showFooterView;
+		this.Behavior.HeaderView.IsVisible = this.ShowHeaderView;
+		this.Behavior.FooterView.IsVisible = this.ShowFooterView;
 		// The footer content is fully opaque after every toggle, so a shown footer shows its content.
 		this.Behavior.FooterView.Content.Opacity = 1;
 

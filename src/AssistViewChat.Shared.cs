@@ -51,11 +51,9 @@ public partial class AssistViewChat
 				// Always initialize with Horizontal orientation initially to ensure proper sizing
 				this.assistItemSuggestionView.ChipLayout.Orientation = Microsoft.Maui.Controls.StackOrientation.Horizontal;
 				this.Behavior.FooterView.Content = this.assistItemSuggestionView;
-				var headerContent = CreateHeaderContent();
-				this.Behavior.HeaderView.Content = headerContent;
+				this.Behavior.HeaderView.Content = CreateHeaderContent();
 
-				var footerContent = CreateFooterContent();
-				this.Behavior.FooterView.Content = footerContent;
+				this.Behavior.FooterView.Content = CreateFooterContent();
 				this.Behavior.FooterView.BackgroundColor = Colors.Transparent;
 				ToggleHeaderFooterView();
 				// Base template application runs only after header and footer are populated, and
@@ -111,7 +109,7 @@ public partial class AssistViewChat
 					{
 						return new OutgoingMessage()
 						{
-							TextContent = item.Text.Length == 0 ? null : CreateSelectableLabel((item as AssistItem)?.Text),
+							TextContent = item.Text.Length == 0 ? null : CreateSelectableLabel(item.Text),
 							Author = author,
 							DateTime = item.DateTime,
 							IsRequested = item.IsRequested,
@@ -127,7 +125,7 @@ public partial class AssistViewChat
 					{
 						return new IncomingMessage()
 						{
-							TextContent = item.Text.Length == 0 ? null : CreateSelectableLabel((item as AssistItem)?.Text),
+							TextContent = item.Text.Length == 0 ? null : CreateSelectableLabel(item.Text),
 							Author = author,
 							DateTime = item.DateTime,
 							IsRequested = item.IsRequested,
@@ -161,7 +159,7 @@ public partial class AssistViewChat
 			}
 		}
 		// Unconvertible items, and null, are passed through as they are.
-		return item as object;
+		return item;
 	}
 
 	/// <summary>
@@ -412,7 +410,7 @@ public partial class AssistViewChat
 			// is added.
 			if (i is AssistItem item && (item.Suggestion != null))
 			{
-				if ((item as AssistItem)?.Suggestion is AssistItemSuggestion suggestions)
+				if (item.Suggestion is AssistItemSuggestion suggestions)
 				{
 					suggestionChipGroup.ChipLayout.BindingContext = suggestions;
 				}
@@ -428,7 +426,7 @@ public partial class AssistViewChat
 
 				suggestionChips.ChipLayout.BindingContext = item.Suggestion;
 				suggestionChips.SetChildren(suggestionChipGroup.ChipLayout);
-				(item as AssistItem)!.Content = suggestionChips;
+				item.Content = suggestionChips;
 			}
 		}
 		// The add is refused only for an item with empty text whose content is a suggestion view

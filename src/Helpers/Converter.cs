@@ -66,11 +66,6 @@ namespace Syncfusion.Maui.AIAssistView.Helpers
                             flexLayout.AlignItems = FlexAlignItems.End;
                         }
                     }
-                    // Clearing the locals has no effect on the layout already configured; the
-                    // visibility result is decided only by the item count.
-                    suggestion = null;
-                    template = null;
-                    flexLayout = null;
                     return true;
                 }
             }
