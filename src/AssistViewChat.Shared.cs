@@ -12,7 +12,7 @@ using System.Collections.Specialized;
 namespace Syncfusion.Maui.AIAssistView;
 
 /// <summary>
-/// Provides samples for the <see cref="ListView"/> control.
+/// Keeps the conversation list in step with the assist items and the request state.
 /// </summary>
 public partial class AssistViewChat
 {

@@ -14,7 +14,7 @@ using Syncfusion.Maui.AIAssistView.Internals;
 namespace Syncfusion.Maui.AIAssistView;
 
 /// <summary>
-/// Provides samples for the <see cref="SfListView"/> control.
+/// Builds the header and footer content and the item template of the chat.
 /// </summary>
 public partial class AssistViewChat
 {
