@@ -67,7 +67,7 @@ public partial class AssistViewChat
 	/// Set values for assist view from the listview
 	/// </summary>
 	/// <param name="notifyCollectionChangedEventArgs">System.Collections.Specialized.NotifyCollectionChangedEventArgs</param>
-	private void SetItemsToAssitListView(System.Collections.Specialized.NotifyCollectionChangedEventArgs notifyCollectionChangedEventArgs)
+	private void SetItemsToAssistListView(System.Collections.Specialized.NotifyCollectionChangedEventArgs notifyCollectionChangedEventArgs)
 	{
 		switch (notifyCollectionChangedEventArgs.Action)
 		{
@@ -388,7 +388,7 @@ public partial class AssistViewChat
 	/// <returns>
 	/// True if the item can be added (e.g., greeting message not already present), otherwise false.
 	/// </returns>
-	private bool? IsAssitItemsAddAllowed(object? arg)
+	private bool? IsAssistItemsAddAllowed(object? arg)
 	{
 		// If the item being added is a greeting message, ensure only one exists
 		// in the Messages collection at a time. Prevent adding if a greeting already exists.

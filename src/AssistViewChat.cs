@@ -182,9 +182,9 @@ public partial class AssistViewChat : SfContentView
 	/// </summary>
 	private void AssistItems_CollectionChanged(object? sender, NotifyCollectionChangedEventArgs e)
 	{
-		if (e.Action == NotifyCollectionChangedAction.Remove || (e.Action == NotifyCollectionChangedAction.Add && this.IsAssitItemsAddAllowed(e.NewItems?[0]) != false))
+		if (e.Action == NotifyCollectionChangedAction.Remove || (e.Action == NotifyCollectionChangedAction.Add && this.IsAssistItemsAddAllowed(e.NewItems?[0]) != false))
 		{
-			this.SetItemsToAssitListView(e);
+			this.SetItemsToAssistListView(e);
 		}
 
 		foreach (var item in e.NewItems?.OfType<INotifyPropertyChanged>() ?? [])
